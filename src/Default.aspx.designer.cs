@@ -1,0 +1,23 @@
+namespace PirateSample
+{
+    public partial class _Default
+    {
+        protected global::System.Web.UI.Timer LookupValueTImer;
+
+        protected global::System.Web.UI.WebControls.Image PiratesImage;
+
+        protected global::System.Web.UI.WebControls.Label NumberPiratesLabel;
+
+        protected global::System.Web.UI.WebControls.TextBox NumberPiratesTextBox;
+
+        protected global::System.Web.UI.WebControls.Button SubmitButton;
+
+        protected global::System.Web.UI.WebControls.Button Clear;
+
+        protected global::System.Web.UI.WebControls.Label ResultsLabel;
+
+        protected global::System.Web.UI.WebControls.Image LoadingImage;
+
+        protected global::System.Web.UI.WebControls.Label ValidationLabel;
+    }
+}
