@@ -84,10 +84,9 @@ namespace PirateSample
             SiteMaster siteMaster = (SiteMaster) this.Controls[0];
 
             // Add triggers
-            siteMaster.AddTrigger(SubmitButton.UniqueID, "SubmitButton_Click");
-            // The event names are passed as strings. The second one differs in case from the
-            // handler name LookupValueTImer_Tick.
-            siteMaster.AddTrigger(LookupValueTImer.UniqueID, "LookupValueTimer_Tick");
+            siteMaster.AddTrigger(SubmitButton.UniqueID, "Click");
+            // The event names are the controls' own events, not the names of their handlers.
+            siteMaster.AddTrigger(LookupValueTImer.UniqueID, "Tick");
         }
 
         /// <summary>
