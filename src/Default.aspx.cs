@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Web;
 using System.Web.Security;
@@ -16,9 +17,9 @@ namespace PirateSample
         #region Constants
 
         /// <summary>
-        /// the web URL for the Pirate web service
+        /// the web URL for the Pirate web service, from the PirateWebUrl setting in Web.config
         /// </summary>
-        private const string PirateWebUrl = "http://webapi.example/api/Pirate/";
+        private static readonly string PirateWebUrl = ConfigurationManager.AppSettings["PirateWebUrl"];
 
         #endregion
 
