@@ -35,5 +35,18 @@ namespace PirateSample.Tests
             Assert.Equal(HttpStatusCode.InternalServerError, browser.Post().StatusCode);
             Assert.Contains("Validation of Anti-XSRF token failed.", browser.Page);
         }
+
+        [Fact]
+        public void MobileBrowsersGetAboutInTheMobileMaster()
+        {
+            var mobile = new Browser("BlackBerry9700/5.0.0.351 Profile/MIDP-2.1 Configuration/CLDC-1.1 VendorID/123").Get("About.aspx");
+            var desktop = new Browser().Get("About.aspx");
+
+            Assert.Contains("<title>Pirate Sample (mobile)</title>", mobile);
+            Assert.Contains("id=\"ctl00_form1\"", mobile);
+            Assert.DoesNotContain("ctl00_MainUpdate", mobile);
+            Assert.Contains("ctl00_MainUpdate", desktop);
+            Assert.DoesNotContain("(mobile)", desktop);
+        }
     }
 }
