@@ -1,6 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -22,16 +22,18 @@ namespace PirateSample.Tests
         public Site()
         {
             var root = AppContext.BaseDirectory;
-            while (!System.IO.File.Exists(System.IO.Path.Combine(root, "start")))
+            while (!File.Exists(Path.Combine(root, "start")))
             {
-                root = System.IO.Path.GetDirectoryName(root.TrimEnd('/'));
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
             }
-            start = Process.Start("bash", System.IO.Path.Combine(root, "start"));
-            for (var tries = 0; tries < 300; tries++)
+            start = Process.Start("bash", Path.Combine(root, "start"));
+            for (var tries = 0; tries < 300 && !start.HasExited; tries++)
             {
                 try
                 {
-                    if (new Browser().Get("About.aspx").Contains("<h2>About")) return;
+                    // the site and the Pirate web service replacement both answer
+                    if (new Browser().Get("About.aspx").Contains("<h2>About")
+                        && new Browser().Get("http://127.0.0.1:5080/api/Pirate/2") == "11") return;
                 }
                 catch (HttpRequestException) { }
                 Thread.Sleep(1000);
