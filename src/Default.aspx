@@ -1,6 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/SiteMaster.Master" AutoEventWireup="true" CodeBehind="Default.aspx.cs" Inherits="PirateSample._Default" %>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
-    <asp:Timer ID="LookupValueTImer" runat="server" Interval="500" Enabled="false" OnTick="LookupValueTImer_Tick" />
+    <asp:Timer ID="LookupValueTimer" runat="server" Interval="500" Enabled="false" OnTick="LookupValueTimer_Tick" />
     <asp:Image ID="PiratesImage" runat="server" ImageUrl="~/Images/Pirates.gif" AlternateText="Pirates" />
     <p>
         <asp:Label ID="NumberPiratesLabel" runat="server" AssociatedControlID="NumberPiratesTextBox" Text="Number of Pirates: " />

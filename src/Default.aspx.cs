@@ -55,10 +55,10 @@ namespace PirateSample
         /// here blocks the request until it returns or fails, and a failure leaves NumberCoins at
         /// 0.
         /// </summary>
-        protected void LookupValueTImer_Tick(object sender, EventArgs e)
+        protected void LookupValueTimer_Tick(object sender, EventArgs e)
         {
             // Disable 
-            LookupValueTImer.Enabled = false;
+            LookupValueTimer.Enabled = false;
 
             // The calculation is done here
             int numberCoins = GetNumberCoins(NumberPirates);
@@ -87,7 +87,7 @@ namespace PirateSample
             // Add triggers
             siteMaster.AddTrigger(SubmitButton.UniqueID, "Click");
             // The event names are the controls' own events, not the names of their handlers.
-            siteMaster.AddTrigger(LookupValueTImer.UniqueID, "Tick");
+            siteMaster.AddTrigger(LookupValueTimer.UniqueID, "Tick");
         }
 
         /// <summary>
@@ -110,8 +110,8 @@ namespace PirateSample
                     // Bind the results
                     NumberPiratesTextBox.Text = numberPirates.ToString();
 
-                    // Enable the LookupValueTImer
-                    LookupValueTImer.Enabled = true;
+                    // Enable the LookupValueTimer
+                    LookupValueTimer.Enabled = true;
                 }   
             }
             else

@@ -2,7 +2,7 @@ namespace PirateSample
 {
     public partial class _Default
     {
-        protected global::System.Web.UI.Timer LookupValueTImer;
+        protected global::System.Web.UI.Timer LookupValueTimer;
 
         protected global::System.Web.UI.WebControls.Image PiratesImage;
 

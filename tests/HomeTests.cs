@@ -7,7 +7,7 @@ namespace PirateSample.Tests
     {
         private const string TextBox = "ctl00$MainContent$NumberPiratesTextBox";
         private const string Loading = "id=\"ctl00_MainContent_LoadingImage\"";
-        private const string TimerEnabled = "\"enabled\":true,\"interval\":500,\"uniqueID\":\"ctl00$MainContent$LookupValueTImer\"";
+        private const string TimerEnabled = "\"enabled\":true,\"interval\":500,\"uniqueID\":\"ctl00$MainContent$LookupValueTimer\"";
         private const string SubmitDisabled = "value=\"Submit\" disabled=\"disabled\"";
         private const string Validation = "Please enter a number of pirates greater than 0.";
 
@@ -21,7 +21,7 @@ namespace PirateSample.Tests
 
         private static void Tick(Browser browser)
         {
-            browser.Post(("__EVENTTARGET", "ctl00$MainContent$LookupValueTImer"));
+            browser.Post(("__EVENTTARGET", "ctl00$MainContent$LookupValueTimer"));
         }
 
         [Fact]
