@@ -6,7 +6,7 @@
         <asp:Label ID="NumberPiratesLabel" runat="server" AssociatedControlID="NumberPiratesTextBox" Text="Number of Pirates: " />
         <asp:TextBox ID="NumberPiratesTextBox" runat="server" />
         <asp:Button ID="SubmitButton" runat="server" Text="Submit" OnClick="SubmitButton_Click" />
-        <asp:Button ID="Clear" runat="server" Text="Clear" OnClick="ClearButton_Click" />
+        <asp:Button ID="ClearButton" runat="server" Text="Clear" OnClick="ClearButton_Click" />
     </p>
     <p>
         <asp:Label ID="ResultsLabel" runat="server" Text="Min Gold Coins: " />

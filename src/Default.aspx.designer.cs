@@ -12,7 +12,7 @@ namespace PirateSample
 
         protected global::System.Web.UI.WebControls.Button SubmitButton;
 
-        protected global::System.Web.UI.WebControls.Button Clear;
+        protected global::System.Web.UI.WebControls.Button ClearButton;
 
         protected global::System.Web.UI.WebControls.Label ResultsLabel;
 

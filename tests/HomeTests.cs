@@ -56,7 +56,7 @@ namespace PirateSample.Tests
             Tick(browser);
             Assert.Contains("Min Gold Coins: 765</span>", browser.Page);
 
-            browser.Post((TextBox, "4"), ("ctl00$MainContent$Clear", "Clear"));
+            browser.Post((TextBox, "4"), ("ctl00$MainContent$ClearButton", "Clear"));
             Assert.Contains("<input type=\"text\" name=\"" + TextBox + "\"", browser.Page);
             Assert.Contains("Min Gold Coins: </span>", browser.Page);
             Assert.DoesNotContain(SubmitDisabled, browser.Page);
