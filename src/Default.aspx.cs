@@ -60,11 +60,8 @@ namespace PirateSample
             // Disable 
             LookupValueTimer.Enabled = false;
 
-            // The calculation is done here
-            int numberCoins = GetNumberCoins(NumberPirates);
-
-            // Update the NumberCoins
-            NumberCoins = numberCoins;
+            // The calculation is done here, and the NumberCoins updated
+            NumberCoins = GetNumberCoins(NumberPirates);
 
             // No longer loading
             Loading = false;
@@ -192,11 +189,8 @@ namespace PirateSample
             // define the factory
             TaskFactory factory = new TaskFactory(TaskCreationOptions.PreferFairness, TaskContinuationOptions.ExecuteSynchronously);
 
-            // run the calculation on the factory
-            int numberCoins = await factory.StartNew(() => GetNumberCoins(numberPirates));
-
-            // return value
-            return numberCoins;
+            // run the calculation on the factory and return its value
+            return await factory.StartNew(() => GetNumberCoins(numberPirates));
         }
         /// <summary>
         /// This method returns the number of coins the pirates must have to be evenly split
