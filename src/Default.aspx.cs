@@ -240,6 +240,8 @@ namespace PirateSample
                 if (numberPirates > 0)
                 {
                     // Create the Url
+                    // For example, 5 pirates gives the request address PirateWebUrl followed by
+                    // "5".
                     string url = PirateWebUrl + numberPirates.ToString();
 
                     // call the service by a web address
@@ -247,8 +249,6 @@ namespace PirateSample
 
                     // Set to the Get
                     httpWebRequest.Method = "Get";
-                    // For example, 5 pirates gives the request address PirateWebUrl followed by
-                    // "5".
                     httpWebRequest.ContentType = "application/json; charset=utf-8";
 
                     // call the service and get the response
